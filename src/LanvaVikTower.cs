@@ -77,7 +77,7 @@ namespace Tellaro
 
         protected override Color GetTargetingColor()
         {
-            return Color.TransparentBlack;
+            return Color.Transparent;
         }
 
         internal void CheckSummon(InputState input, PlayerIndex? index)

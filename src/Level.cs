@@ -287,7 +287,7 @@ namespace Tellaro
             poly4.Position = backgroundSprite.Position + new Vector3(backgroundSprite.X + (backgroundSprite.ScaleX * 2.0f) - constantOffsetX, backgroundSprite.Y, 0.0f);
             collisionPolys.Add(poly4);
 
-            XmlTextReader reader = new XmlTextReader(contentPath + "\\level.xml");
+            XmlTextReader reader = new XmlTextReader(TitleContainer.OpenStream(contentPath + "\\level.xml"));
             // Setting XmlResolver to null stops the reader from resolving external entities or
             // DTDs in level.xml.
             reader.XmlResolver = null;
@@ -477,7 +477,7 @@ namespace Tellaro
             enemyWaves.Clear();
 
 
-            XmlTextReader reader = new XmlTextReader(contentPath + "\\level.xml");
+            XmlTextReader reader = new XmlTextReader(TitleContainer.OpenStream(contentPath + "\\level.xml"));
             reader.XmlResolver = null;
             reader.MoveToContent();
             while (reader.Read())

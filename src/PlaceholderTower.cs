@@ -58,9 +58,9 @@ namespace Tellaro
 			return false;
 		}
 
-		protected override Microsoft.Xna.Framework.Graphics.Color GetTargetingColor()
+		protected override Microsoft.Xna.Framework.Color GetTargetingColor()
 		{
-			return Microsoft.Xna.Framework.Graphics.Color.TransparentBlack;
+			return Microsoft.Xna.Framework.Color.Transparent;
 		}
 
 		public void Show()

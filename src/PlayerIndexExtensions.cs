@@ -9,7 +9,7 @@ namespace Tellaro
         /// False when no gamer is signed in on that controller or when the gamer is not signed in
         /// to Live.
         /// </summary>
-        public static bool CanBuyGame(PlayerIndex player)
+        public static bool CanBuyGame(this PlayerIndex player)
         {
             SignedInGamer controlPlayer = Gamer.SignedInGamers[player];
             if (controlPlayer == null)

@@ -49,7 +49,7 @@ namespace Tellaro
             return mCurrentLevel.Player;
         }
 
-        public static Microsoft.Xna.Framework.Vector4 GetFrbColor(Microsoft.Xna.Framework.Graphics.Color color)
+        public static Microsoft.Xna.Framework.Vector4 GetFrbColor(Microsoft.Xna.Framework.Color color)
         {
             // Maps each 0 to 255 byte channel to 0 to 1, e.g. 128 becomes about 0.502.
             return new Microsoft.Xna.Framework.Vector4(color.R == 0 ? 0 : color.R / 255f,

@@ -1,3 +1,4 @@
+using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 using FlatRedBall;
 using FlatRedBall.Math.Geometry;
@@ -23,7 +24,7 @@ namespace Tellaro
 
         private bool destroyed = false;
 
-        protected abstract Microsoft.Xna.Framework.Graphics.Color GetTargetingColor();
+        protected abstract Microsoft.Xna.Framework.Color GetTargetingColor();
         protected abstract bool CanTarget(Enemy e);
         protected abstract bool CanTargetAir();
         protected abstract bool CanTargetGround();

@@ -14,9 +14,9 @@ namespace Tellaro.Screens
         }
 
         protected override void HandleSelection() {
-            // Relies on GameLevel ordering. Progress is only recorded before Level4, so replaying
+            // Relies on GameLevel ordering. Progress is only recorded before FijiPlot04, so replaying
             // this screen never lowers later progress.
-            if (GameState.LastCompletedLevel < GameLevel.Level4) {
+            if (GameState.LastCompletedLevel < GameLevel.FijiPlot04) {
                 GameState.LastCompletedLevel = GameLevel.FijiPlot04;
             }
         }

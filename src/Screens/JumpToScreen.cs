@@ -49,10 +49,14 @@ namespace Tellaro.Screens
 
         protected override void HandleSelection(int menuOption)
         {
-            // The two world select entries have no case, so choosing them falls to the default and
-            // throws.
             switch ((MenuPosition)menuOption)
             {
+                case MenuPosition.FijiSelectSprite:
+                    ScreenManager.CurrentScreen.MoveToScreen(typeof(FijiSelect).FullName);
+                    break;
+                case MenuPosition.MatterhornSelectSprite:
+                    ScreenManager.CurrentScreen.MoveToScreen(typeof(MatterhornSelect).FullName);
+                    break;
                 case MenuPosition.Fiji01:
                     ScreenManager.CurrentScreen.MoveToScreen(typeof(LoadLevel).FullName, GameLevel.Fiji01.ToString());
                     break;
@@ -60,8 +64,7 @@ namespace Tellaro.Screens
                     ScreenManager.CurrentScreen.MoveToScreen(typeof(LoadLevel).FullName, GameLevel.Fiji02.ToString());
                     break;
                 case MenuPosition.Fiji03:
-                    // This entry loads the level named Fiji02.
-                    ScreenManager.CurrentScreen.MoveToScreen(typeof(LoadLevel).FullName, GameLevel.Fiji02.ToString());
+                    ScreenManager.CurrentScreen.MoveToScreen(typeof(LoadLevel).FullName, GameLevel.Fiji03.ToString());
                     break;
                 case MenuPosition.Matterhorn01:
                     ScreenManager.CurrentScreen.MoveToScreen(typeof(LoadLevel).FullName, GameLevel.Matterhorn01.ToString());

@@ -14,7 +14,7 @@ namespace Tellaro.UI
     using Tellaro.Screens;
     using EasingFunctions;
     #endregion
-    class SpriteMenuScreen : LayeredSpriteScreen
+    abstract class SpriteMenuScreen : LayeredSpriteScreen
     {
         #region fields
         bool isFirstTimeThrough = true;
