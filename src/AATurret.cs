@@ -40,7 +40,7 @@ namespace Tellaro
             // well.
             foreach (Enemy enemy in TellaroServices.CurrentLevel.EnemyList())
             {
-                if (CanHit(target) && target != enemy)
+                if (CanHit(enemy) && target != enemy)
                 {
                     if ((target.Position - enemy.Position).Length() <= aaRadius)
                         enemy.Hit(aab);
