@@ -954,6 +954,7 @@ namespace Tellaro
             }
             // The menu state is cleared whether or not the build succeeded.
             hasTowerMenuUp = false;
+            towerMenu.SetVisible(false);
             placeholderTower.Hide();
         }
 

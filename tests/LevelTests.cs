@@ -9,7 +9,7 @@ namespace Tellaro.Tests
 {
     public class LevelTests
     {
-        static int HitPoints(Enemy enemy)
+        internal static int HitPoints(Enemy enemy)
         {
             return Play.Field<int>(enemy, "hitPoints");
         }
@@ -88,7 +88,7 @@ namespace Tellaro.Tests
             Assert.Equal(1500 - 200, HitPoints(iguana));
         }
 
-        static void Build(Keys towerKey)
+        internal static void Build(Keys towerKey)
         {
             Play.Keys(Keys.Enter);
             Play.Frames(2);
@@ -112,7 +112,10 @@ namespace Tellaro.Tests
             Assert.Single(level.towerList);
             Assert.Equal(250, GameState.GetMoney());
 
+            // Once the build key is let go, the tower keys throw again and build nothing.
             Play.Hold(120, Keys.Right);
+            Play.Press(Keys.NumPad2);
+            Assert.Single(level.towerList);
             Build(Keys.NumPad4);
             Assert.IsType<CannonTower>(level.towerList[1]);
             Assert.Equal(100, GameState.GetMoney());
@@ -121,7 +124,7 @@ namespace Tellaro.Tests
             Build(Keys.NumPad8);
             Assert.Equal(2, level.towerList.Count);
             Assert.Equal(100, GameState.GetMoney());
-            Assert.False(Play.Field<bool>(level, "hasTowerMenuUp"));
+            Assert.False(Play.Field<bool>(Play.Popup<TowerBuildUI>(level), "visible"));
         }
 
         [Fact]

@@ -120,6 +120,11 @@ namespace Tellaro.Tests
             return (T)Field<List<Screen>>(screen, "mPopups").Find(p => p is T);
         }
 
+        public static T StaticField<T>(Type owner, string name)
+        {
+            return (T)owner.GetField(name, BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+        }
+
         /// <summary>
         /// Reads a field that the game keeps to itself.
         /// </summary>

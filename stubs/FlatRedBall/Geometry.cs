@@ -40,11 +40,13 @@ namespace FlatRedBall.Math.Geometry
         internal abstract Vector2[] Corners();
 
         /// <summary>
-        /// Whether the two convex shapes overlap and, if so, the shortest push that moves this
-        /// one out of the other.
+        /// Whether the two convex shapes overlap, where their parents are now, and if so the
+        /// shortest push that moves this one out of the other.
         /// </summary>
         internal bool Overlaps(Shape other, out Vector2 push)
         {
+            UpdateDependencies();
+            other.UpdateDependencies();
             Vector2[] mine = Corners();
             Vector2[] theirs = other.Corners();
             push = Vector2.Zero;
@@ -159,6 +161,8 @@ namespace FlatRedBall.Math.Geometry
         /// </summary>
         public bool CollideAgainst(AxisAlignedRectangle rectangle)
         {
+            UpdateDependencies();
+            rectangle.UpdateDependencies();
             Vector2 nearest = new Vector2(
                 MathHelper.Clamp(X, rectangle.X - rectangle.ScaleX, rectangle.X + rectangle.ScaleX),
                 MathHelper.Clamp(Y, rectangle.Y - rectangle.ScaleY, rectangle.Y + rectangle.ScaleY));
