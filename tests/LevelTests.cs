@@ -19,13 +19,13 @@ namespace Tellaro.Tests
         {
             Level level = Play.StartLevel("Fiji01");
             Assert.Equal(GameLevel.Fiji01, GameState.CurrentLevel);
-            Assert.Equal(72, GameState.EssenceGoal);
-            Assert.Equal(300, GameState.GetMoney());
+            Assert.Equal(36, GameState.EssenceGoal);
+            Assert.Equal(500, GameState.GetMoney());
             Assert.Equal(2, Play.Field<List<Wave>>(level, "enemyWaves").Count);
             Assert.Equal(new[] { new Vector3(-560, 150, 0), new Vector3(-560, -200, 0) }, Play.Field<List<Vector3>>(level, "entryPos"));
             Assert.Equal(new Vector2(250, -50), new Vector2(level.Extractor.X, level.Extractor.Y));
             Play.Frames(1);
-            Assert.Equal("300", Play.Field<Text>(Play.Popup<FijiUI>(level), "currentFunds").DisplayText);
+            Assert.Equal("500", Play.Field<Text>(Play.Popup<FijiUI>(level), "currentFunds").DisplayText);
         }
 
         [Fact]
@@ -106,23 +106,26 @@ namespace Tellaro.Tests
             Tower gun = Assert.Single(level.towerList);
             Assert.IsType<MachineGunTower>(gun);
             Assert.Equal(new Vector2(level.Player.X, level.Player.Y), new Vector2(gun.X, gun.Y));
-            Assert.Equal(250, GameState.GetMoney());
+            Assert.Equal(450, GameState.GetMoney());
 
             Build(Keys.NumPad4);
             Assert.Single(level.towerList);
-            Assert.Equal(250, GameState.GetMoney());
+            Assert.Equal(450, GameState.GetMoney());
 
             // Once the build key is let go, the tower keys throw again and build nothing.
             Play.Hold(120, Keys.Right);
             Play.Press(Keys.NumPad2);
             Assert.Single(level.towerList);
+            Build(Keys.NumPad8);
+            Assert.IsType<LanvaVikTower>(level.towerList[1]);
+            Play.Hold(120, Keys.Right);
             Build(Keys.NumPad4);
-            Assert.IsType<CannonTower>(level.towerList[1]);
+            Assert.IsType<CannonTower>(level.towerList[2]);
             Assert.Equal(100, GameState.GetMoney());
 
             Play.Hold(120, Keys.Right);
-            Build(Keys.NumPad8);
-            Assert.Equal(2, level.towerList.Count);
+            Build(Keys.NumPad4);
+            Assert.Equal(3, level.towerList.Count);
             Assert.Equal(100, GameState.GetMoney());
             Assert.False(Play.Field<bool>(Play.Popup<TowerBuildUI>(level), "visible"));
         }

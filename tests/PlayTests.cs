@@ -15,7 +15,7 @@ namespace Tellaro.Tests
             Enemy iguana = level.EnemyList()[0], boar = level.EnemyList()[1];
             LevelTests.Build(Keys.NumPad8);
             Assert.IsType<LanvaVikTower>(Assert.Single(level.towerList));
-            Assert.Equal(100, GameState.GetMoney());
+            Assert.Equal(300, GameState.GetMoney());
 
             Play.Press(Keys.NumPad8);
             Play.Seconds(1);
