@@ -60,16 +60,10 @@ namespace FlatRedBall.AI.Pathfinding
             }
 
             List<PositionedNode> path = new List<PositionedNode>() { first };
-            if (last == first || !cameFrom.ContainsKey(last))
+            for (PositionedNode node = last; cameFrom.ContainsKey(node); node = cameFrom[node])
             {
-                return path;
+                path.Insert(1, node);
             }
-            path.Clear();
-            for (PositionedNode node = last; node != first; node = cameFrom[node])
-            {
-                path.Insert(0, node);
-            }
-            path.Insert(0, first);
             return path;
         }
 

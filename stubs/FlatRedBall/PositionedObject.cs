@@ -52,7 +52,7 @@ namespace FlatRedBall
         /// One frame of motion: velocity grows by acceleration, then the position (the relative one
         /// for an attached object) by velocity, and the rotation by its velocity.
         /// </summary>
-        internal virtual void UpdateMotion(float seconds)
+        internal void UpdateMotion(float seconds)
         {
             Velocity += Acceleration * seconds;
             if (Parent == null)
