@@ -54,19 +54,21 @@ namespace Tellaro
                     c.Velocity = distance;
                 }
                 c.Update(gt);
-                // An expired item may be added here after it was already added as picked up.
-                if (c.GetTimeToLive() <= 0)
+                if (c.GetTimeToLive() <= 0 && !collectiblesToRemove.Contains(c))
                 {
                     collectiblesToRemove.Add(c);
                 }
             }
-            // Expired items also play the pickup sound and add their value to the money, just as
-            // collected ones do.
+            // Only the items picked up play the pickup sound and add their value to the money;
+            // expired ones just go.
             foreach(Collectible c in collectiblesToRemove)
             {
-                if(FlatRedBall.Audio.AudioManager.IsInitialized)
-                    FlatRedBall.Audio.AudioManager.PlaySound("coin_pickup");
-                GameState.AddToMoney(c.value);
+                if ((p.Position - c.Position).Length() < 2)
+                {
+                    if(FlatRedBall.Audio.AudioManager.IsInitialized)
+                        FlatRedBall.Audio.AudioManager.PlaySound("coin_pickup");
+                    GameState.AddToMoney(c.value);
+                }
                 collectibles.Remove(c);
                 c.Destroy();
             }

@@ -13,8 +13,7 @@ using Microsoft.Xna.Framework.Media;
 namespace Tellaro
 {
 	/// <summary>
-	/// Base for path-following enemies. The first constructor leaves hit points, money and speed at
-	/// zero and parks the sprite far off screen.
+	/// Base for path-following enemies. The first constructor parks the sprite far off screen.
 	/// </summary>
 	abstract class Enemy : CollidableEntity
 	{
@@ -60,6 +59,10 @@ namespace Tellaro
 		public Enemy( string texture, float scale, bool isAnimated, int hitPoints, int moneyVal, float speed, bool drawShadow, string soundString, int soundRate )
 			: base( texture, scale, isAnimated, TellaroServices.mainLayer )
 		{
+			this.maxHitPoints = hitPoints;
+			this.hitPoints = hitPoints;
+			this.moneyVal = moneyVal;
+			this.speed = speed;
 			m_sprite.Visible = false;
 			// Parked far away so the enemy cannot collide or be seen until InitPosition places it.
 			X = -20000;
@@ -224,7 +227,7 @@ namespace Tellaro
 					m_sprite.Vertices[ 2 ].TextureCoordinate.X = 0.0f;
 					m_sprite.Vertices[ 3 ].TextureCoordinate.X = 1.0f;
 					//mirror flyer shadow like others
-					if ( IsFlyer() )
+					if ( IsFlyer() && shadow != null )
 					{
 						shadow.Vertices[ 0 ].TextureCoordinate.X = 1.0f;
 						shadow.Vertices[ 1 ].TextureCoordinate.X = 0.0f;
@@ -238,7 +241,7 @@ namespace Tellaro
 					m_sprite.Vertices[ 1 ].TextureCoordinate.X = 1.0f;
 					m_sprite.Vertices[ 2 ].TextureCoordinate.X = 1.0f;
 					m_sprite.Vertices[ 3 ].TextureCoordinate.X = 0.0f;
-					if ( IsFlyer() )
+					if ( IsFlyer() && shadow != null )
 					{
 						shadow.Vertices[ 0 ].TextureCoordinate.X = 0.0f;
 						shadow.Vertices[ 1 ].TextureCoordinate.X = 1.0f;

@@ -84,7 +84,7 @@ namespace Tellaro
 
             if (m_hitPoints <= 0) { Die(); }
             // Hit effects keep playing after death as well as during the timer.
-            if ((m_hitPoints <= 0) || (0 <= hitEffectTime))
+            if ((m_hitPoints <= 0) || (0 < hitEffectTime))
             {
                 if (hitEffectTime >= 0)
                 {

@@ -273,18 +273,16 @@ namespace Tellaro
             // overlapping by the inset, so entities are walled in. backgroundSprite must have been
             // set by the scene loop above (a sprite with Z < 0), or this throws.
             Polygon poly = Polygon.CreateRectangle(backgroundSprite);
-            // Position adds backgroundSprite.Position and the sprite's X/Y again, so the offset is
-            // doubled for a background that is not centred at the origin.
-            poly.Position = backgroundSprite.Position + new Vector3(backgroundSprite.X, backgroundSprite.Y + (backgroundSprite.ScaleY * 2.0f) - constantOffsetY, 0.0f);
+            poly.Position = backgroundSprite.Position + new Vector3(0.0f, (backgroundSprite.ScaleY * 2.0f) - constantOffsetY, 0.0f);
             collisionPolys.Add(poly);
             Polygon poly2 = Polygon.CreateRectangle(backgroundSprite);
-            poly2.Position = backgroundSprite.Position + new Vector3(backgroundSprite.X, backgroundSprite.Y - (backgroundSprite.ScaleY * 2.0f) + constantOffsetY, 0.0f);
+            poly2.Position = backgroundSprite.Position + new Vector3(0.0f, -(backgroundSprite.ScaleY * 2.0f) + constantOffsetY, 0.0f);
             collisionPolys.Add(poly2);
             Polygon poly3 = Polygon.CreateRectangle(backgroundSprite);
-            poly3.Position = backgroundSprite.Position + new Vector3(backgroundSprite.X - (backgroundSprite.ScaleX * 2.0f) + constantOffsetX, backgroundSprite.Y, 0.0f);
+            poly3.Position = backgroundSprite.Position + new Vector3(-(backgroundSprite.ScaleX * 2.0f) + constantOffsetX, 0.0f, 0.0f);
             collisionPolys.Add(poly3);
             Polygon poly4 = Polygon.CreateRectangle(backgroundSprite);
-            poly4.Position = backgroundSprite.Position + new Vector3(backgroundSprite.X + (backgroundSprite.ScaleX * 2.0f) - constantOffsetX, backgroundSprite.Y, 0.0f);
+            poly4.Position = backgroundSprite.Position + new Vector3((backgroundSprite.ScaleX * 2.0f) - constantOffsetX, 0.0f, 0.0f);
             collisionPolys.Add(poly4);
 
             XmlTextReader reader = new XmlTextReader(TitleContainer.OpenStream(contentPath + "\\level.xml"));
@@ -811,7 +809,7 @@ namespace Tellaro
 
             // Finishing Matterhorn03 goes to the epilogue screen instead of the stage-complete
             // popup.
-            if (GameState.LastCompletedLevel == GameLevel.Matterhorn03)
+            if (GameState.CurrentLevel == GameLevel.Matterhorn03)
             {
                 MoveToScreen(typeof(Epiloge).FullName);
             }

@@ -233,9 +233,6 @@ namespace Tellaro
                 m_sprite.ColorOperation = ColorOperation.Texture;
             }
 
-            // Reset every frame, so the one-second reuse of lastVelocity in HandleShoot checks
-            // against the shot time written there.
-            lastVelocityTime = 0;
             if (stunTime <= 0)
             {
                 HandleShoot(gt);
@@ -301,7 +298,7 @@ namespace Tellaro
                     Enemy e = (Enemy)entity;
                     // The hero is thrown and stunned only when neither stun nor invulnerability is
                     // active; flying monsters never stun.
-                    if (!e.IsFlyer() && stunTime == 0 && invulnTime == 0)
+                    if (!e.IsFlyer() && stunTime == 0 && invulnTime <= 0)
                     {
                         this.ThrowPlayer(entity, 600f);
                         Stun(2000);
@@ -372,7 +369,7 @@ namespace Tellaro
                     }
                     else
                     {
-                        if (lastVelocity.X != 0 && lastVelocity.Y != 0 &&
+                        if ((lastVelocity.X != 0 || lastVelocity.Y != 0) &&
                             gt.TotalGameTime.TotalMilliseconds < lastVelocityTime + 1000)
                         {
                             velocity = new Vector2(lastVelocity.X, lastVelocity.Y);

@@ -64,9 +64,9 @@ namespace Tellaro
                     int entryPoint = 0;
                     string nodeNetworkName = "nodenetwork";
                     float delay = 0;
-                    // Reads child elements until this Enemy's end tag; any child left out keeps
-                    // the default set above.
-                    while (!(waveXml.Name == "Enemy" && waveXml.NodeType == XmlNodeType.EndElement))
+                    // Reads child elements until this Enemy's end tag (none for an empty <Enemy/>);
+                    // any child left out keeps the default set above.
+                    while (!(waveXml.Name == "Enemy" && (waveXml.NodeType == XmlNodeType.EndElement || waveXml.IsEmptyElement)))
                     {
                         if (waveXml.Name == "Name" && waveXml.NodeType == XmlNodeType.Element)
                         {

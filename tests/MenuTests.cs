@@ -20,6 +20,7 @@ namespace Tellaro.Tests
             Play.Frames(1);
             Play.Press(Keys.Enter);
             Assert.IsType<TitleScreen>(Play.Current);
+            Assert.True(Play.Field<FlatRedBall.Audio.Sound>(Play.Current, "bgm").IsPlaying);
 
             Play.Menu(Keys.Up, Keys.Down, Keys.Enter);
             Assert.IsType<Prologue>(Play.Current);

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.IO;
+using System.Threading.Tasks;
 using System.Xml;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Input;
@@ -93,6 +94,10 @@ namespace Tellaro.Tests
             Assert.NotNull(wave.GetNextEnemy(At(14)));
             Assert.Null(wave.GetNextEnemy(At(14.9)));
             wave.Destroy();
+
+            // An empty <Enemy/> ends where it stands instead of being read past the end of the file.
+            Task empty = Task.Run(() => Record.Exception(() => new Wave(XmlReader.Create(new StringReader("<Wave><Enemy/></Wave>")), 1, 1)));
+            Assert.True(empty.Wait(5000));
         }
 
         [Fact]
@@ -110,7 +115,7 @@ namespace Tellaro.Tests
         }
 
         [Fact]
-        public void CollectiblesArePulledPickedUpAndPaidOutWhenTheyExpire()
+        public void CollectiblesArePulledAndPaidOutWhenPickedUpButNotWhenTheyExpire()
         {
             Player player = new FijiDude(0, 0, null);
             CollectibleManager manager = new CollectibleManager();
@@ -129,7 +134,7 @@ namespace Tellaro.Tests
             Assert.Equal(11, GameState.GetMoney());
 
             manager.Update(At(31, 30), player);
-            Assert.Equal(23, GameState.GetMoney());
+            Assert.Equal(11, GameState.GetMoney());
             Assert.Empty(Play.Field<List<Collectible>>(manager, "collectibles"));
             player.Destroy();
         }

@@ -77,11 +77,12 @@ namespace Tellaro.Screens
 
         public override void Destroy()
         {
-            // Music is stopped even when this visit did not start it, yet titleMusicOn is left
-            // set.
+            // Music is stopped even when this visit did not start it, so titleMusicOn is cleared
+            // and the next visit starts it again.
             if (bgm != null)
             {
                 bgm.Stop();
+                SoundInfo.titleMusicOn = false;
             }
             base.Destroy();
         }
