@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using System.IO;
-using System.Threading.Tasks;
+using System.Threading;
 using System.Xml;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Input;
@@ -96,8 +96,10 @@ namespace Tellaro.Tests
             wave.Destroy();
 
             // An empty <Enemy/> ends where it stands instead of being read past the end of the file.
-            Task empty = Task.Run(() => Record.Exception(() => new Wave(XmlReader.Create(new StringReader("<Wave><Enemy/></Wave>")), 1, 1)));
-            Assert.True(empty.Wait(5000));
+            Thread empty = new Thread(() => Record.Exception(() => new Wave(XmlReader.Create(new StringReader("<Wave><Enemy/></Wave>")), 1, 1)));
+            empty.IsBackground = true;
+            empty.Start();
+            Assert.True(empty.Join(5000));
         }
 
         [Fact]
