@@ -29,7 +29,7 @@ namespace Tellaro
             Vector2 direction = GetDirectionVector();
             float projectileVelocity = 20.0f;
             // Shot speed is 20 * 20 = 400 units per second.
-            float pV = projectileVelocity * 20.0f;
+            float pV = projectileVelocity * TellaroServices.worldScale;
 
             // (vp^2 - vs^2)t^2 - (2*vs*delta)t + (delta^2) = 0
             float a = m_target.Velocity.X * m_target.Velocity.X + m_target.Velocity.Y * m_target.Velocity.Y - pV * pV;

@@ -216,7 +216,7 @@ namespace Tellaro
 				velocity.Normalize();
 				velocity = velocity * speed;
 				// The speed stat is scaled by 20 to get world units per second.
-				velocity *= 20f;
+				velocity *= TellaroServices.worldScale;
 				Velocity = velocity;
 
 				//nextTargetPos is not proper to compare movement direction, only used for pathfinding

@@ -921,19 +921,19 @@ namespace Tellaro
                 switch (e.TowerType)
                 {
                     case TowerType.Gun:
-                        GameState.SubtractFromMoney(50);
+                        GameState.SubtractFromMoney((int)TowerCost.Gun);
                         towerList.Add(new MachineGunTower((int)player.X, (int)player.Y, contentPath + "\\tower", TellaroServices.turretLayer));
                         break;
                     case TowerType.Cannon:
-                        GameState.SubtractFromMoney(150);
+                        GameState.SubtractFromMoney((int)TowerCost.Cannon);
                         towerList.Add(new CannonTower((int)player.X, (int)player.Y, contentPath + "\\tower", TellaroServices.turretLayer));
                         break;
                     case TowerType.Flak:
-                        GameState.SubtractFromMoney(100);
+                        GameState.SubtractFromMoney((int)TowerCost.Flak);
                         towerList.Add(new AATower((int)player.X, (int)player.Y, contentPath + "\\tower", TellaroServices.turretLayer));
                         break;
                     case TowerType.LanvaVik:
-                        GameState.SubtractFromMoney(200);
+                        GameState.SubtractFromMoney((int)TowerCost.LanvaVik);
                         towerList.Add(new LanvaVikTower((int)player.X, (int)player.Y, TellaroServices.turretLayer));
                         break;
                     // Unknown tower types build nothing and play no sound.

@@ -58,7 +58,7 @@ namespace Tellaro
                 // 200.
                 float a = playerTarget.Velocity.X * playerTarget.Velocity.X + playerTarget.Velocity.Y * 
                     playerTarget.Velocity.Y - 
-                    (projectileVelocity * 20) * (projectileVelocity * 20);
+                    (projectileVelocity * TellaroServices.worldScale) * (projectileVelocity * TellaroServices.worldScale);
                 float b = 2 * playerTarget.Velocity.X * 
                     (playerTarget.Position.X - Position.X) + 2 * playerTarget.Velocity.Y * (playerTarget.Position.Y - Position.Y);
                 float c = (playerTarget.Position.X - Position.X) * (playerTarget.Position.X - Position.X) +
@@ -95,7 +95,7 @@ namespace Tellaro
                 TellaroServices.projectileManger.AddProjectile(
                     new Snowball(
                         (new Vector2(X, Y) + direction), 
-                        direction * (projectileVelocity * 20), 
+                        direction * (projectileVelocity * TellaroServices.worldScale), 
                         TellaroServices.mainLayer,
                         direction.X >= 0 ? -1 : 1));
             }

@@ -25,7 +25,7 @@ namespace Tellaro.Screens
         protected override void HandleSelection()
         {
            //Unlock level.
-            if ((int)GameState.LastCompletedLevel < 11)
+            if (GameState.LastCompletedLevel < GameLevel.MatterhornPlot02)
             {
                 GameState.LastCompletedLevel = GameLevel.MatterhornPlot02;
             }

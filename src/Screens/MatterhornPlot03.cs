@@ -25,7 +25,7 @@ namespace Tellaro.Screens
         protected override void HandleSelection()
         {
             //Unlock level.
-            if ((int)GameState.LastCompletedLevel < 13)
+            if (GameState.LastCompletedLevel < GameLevel.MatterhornPlot03)
             {
                 GameState.LastCompletedLevel = GameLevel.MatterhornPlot03;
             }
