@@ -113,8 +113,8 @@ namespace Tellaro
 			{
 				shadow = SpriteManager.AddSprite( FlatRedBallServices.Load<FlatRedBall.Graphics.Animation.AnimationChainList>( texture ) );
 				//set to 1/4 of base texture's size...
-				shadow.ScaleX = 0.5f * m_sprite.Texture.Width / (float)FlatRedBall.SpriteManager.Camera.PixelsPerUnitAt( 0 ) * scale;
-				shadow.ScaleY = 0.5f * m_sprite.Texture.Height / (float)FlatRedBall.SpriteManager.Camera.PixelsPerUnitAt( 0 ) * scale;
+				shadow.ScaleX = 0.5f * m_sprite.Texture.Width / FlatRedBall.SpriteManager.Camera.PixelsPerUnitAt( 0 ) * scale;
+				shadow.ScaleY = 0.5f * m_sprite.Texture.Height / FlatRedBall.SpriteManager.Camera.PixelsPerUnitAt( 0 ) * scale;
 				shadow.Red = 0.0f;
 				shadow.Green = 0.0f;
 				shadow.Blue = 0.0f;

@@ -24,8 +24,8 @@ namespace Tellaro
             m_sprite.AttachTo(this, false);
             // Sets half-size from the texture's pixels at Z 0. For example, a 64 px wide texture
             // at 1 pixel per unit with spriteScale 1 gives ScaleX 32.
-            m_sprite.ScaleX = 0.5f * ((float)m_sprite.Texture.Width) / SpriteManager.Camera.PixelsPerUnitAt(0) * spriteScale;
-            m_sprite.ScaleY = 0.5f * ((float)m_sprite.Texture.Height) / SpriteManager.Camera.PixelsPerUnitAt(0) * spriteScale;
+            m_sprite.ScaleX = 0.5f * m_sprite.Texture.Width / SpriteManager.Camera.PixelsPerUnitAt(0) * spriteScale;
+            m_sprite.ScaleY = 0.5f * m_sprite.Texture.Height / SpriteManager.Camera.PixelsPerUnitAt(0) * spriteScale;
 
             // Only the turret layer is used; any other layer argument, including null, leaves the
             // sprite unlayered.

@@ -80,7 +80,7 @@ namespace Tellaro
         }
         public virtual void Update(GameTime gt)
         {
-            healthBar.SetPercentage( m_hitPoints > 0 ? (float)m_hitPoints / (float)m_maxHitPoints : 0f);
+            healthBar.SetPercentage( m_hitPoints > 0 ? (float)m_hitPoints / m_maxHitPoints : 0f);
 
             if (m_hitPoints <= 0) { Die(); }
             // Hit effects keep playing after death as well as during the timer.

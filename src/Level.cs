@@ -204,9 +204,7 @@ namespace Tellaro
             {
                 player = new MatterhornDude(0, 0, TellaroServices.mainLayer);
             }
-            // Cast to CollidableEntity. The player type must derive from it, or this throws
-            // InvalidCastException.
-            worldEntities.Add((CollidableEntity)player);
+            worldEntities.Add(player);
 
             // Preload pooling sprites
             PreloadAssets();
@@ -232,7 +230,7 @@ namespace Tellaro
             }
 
             // Load the scene
-            background = (Scene)FlatRedBallServices.Load<Scene>(contentPath + "\\background");
+            background = FlatRedBallServices.Load<Scene>(contentPath + "\\background");
             backgroundSprite = null;
             foreach (Sprite sp in background.Sprites)
             {
@@ -242,7 +240,7 @@ namespace Tellaro
                 if (sp.Name.ToLower().StartsWith("extractor"))
                 {
                     extractor = new Extractor(sp.X, sp.Y, TellaroServices.mainLayer);
-                    worldEntities.Add((CollidableEntity)extractor);
+                    worldEntities.Add(extractor);
                 }
                 else if (sp.Name.ToLower().StartsWith("entry"))
                 {
@@ -263,7 +261,7 @@ namespace Tellaro
                 }
             }
 
-            collisionPolys = (PositionedObjectList<Polygon>)FlatRedBallServices.Load<PositionedObjectList<Polygon>>(contentPath + "\\collision");
+            collisionPolys = FlatRedBallServices.Load<PositionedObjectList<Polygon>>(contentPath + "\\collision");
 
             // Each border strip inset is 5% of the full background size (ScaleX*2). For example,
             // ScaleX 10 gives a width of 20, so the inset is 1.0 unit.
@@ -327,7 +325,7 @@ namespace Tellaro
             {
                 case "Fiji01":
                     {
-                        emitterList = (EmitterList)FlatRedBallServices.Load<EmitterList>(contentPath + "\\Fiji1Waves");
+                        emitterList = FlatRedBallServices.Load<EmitterList>(contentPath + "\\Fiji1Waves");
 
                         // Set the Z and rotation
                         foreach (Emitter emitter in emitterList)
@@ -341,7 +339,7 @@ namespace Tellaro
 
                 case "Fiji03":
                     {
-                        emitterList = (EmitterList)FlatRedBallServices.Load<EmitterList>(contentPath + "\\fiji3waves");
+                        emitterList = FlatRedBallServices.Load<EmitterList>(contentPath + "\\fiji3waves");
 
                         // Set the Z and rotation
                         foreach (Emitter emitter in emitterList)
@@ -356,7 +354,7 @@ namespace Tellaro
                 case "Matterhorn02":
                 case "Matterhorn03":
                     {
-                        emitterList = (EmitterList)FlatRedBallServices.Load<EmitterList>(contentPath + "\\snow2");
+                        emitterList = FlatRedBallServices.Load<EmitterList>(contentPath + "\\snow2");
 
                         // Set the Z and rotation
                         foreach (Emitter emitter in emitterList)
@@ -376,7 +374,7 @@ namespace Tellaro
             placeholderTower.AttachTo(player, false);
 
             // Set the enemy listener
-            TellaroServices.enemyListeners.Add((IEnemyListener)this.enemyWaves[this.currentWaveIdx]);
+            TellaroServices.enemyListeners.Add(this.enemyWaves[this.currentWaveIdx]);
 
             // Start the background music
             if (AudioManager.IsInitialized)
@@ -588,7 +586,7 @@ namespace Tellaro
                     enemyWaves[currentWaveIdx].Destroy();
                     // Removed before the index changes so the finished wave stops getting enemy
                     // events. The replacement is registered below.
-                    TellaroServices.enemyListeners.Remove((IEnemyListener)enemyWaves[currentWaveIdx]);
+                    TellaroServices.enemyListeners.Remove(enemyWaves[currentWaveIdx]);
 
                     // Go to the next wave, increasing difficulty if necessary.
                     if (currentWaveIdx == enemyWaves.Count() - 1)
@@ -604,7 +602,7 @@ namespace Tellaro
                     }
 
                     // Register wave with manager
-                    TellaroServices.enemyListeners.Add((IEnemyListener)this.enemyWaves[this.currentWaveIdx]);
+                    TellaroServices.enemyListeners.Add(this.enemyWaves[this.currentWaveIdx]);
                 }
 
                 // Handle collisions

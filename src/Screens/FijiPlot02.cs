@@ -23,7 +23,7 @@ namespace Tellaro.Screens
 
         protected override void HandleSelection()
         {
-            if ((int)GameState.LastCompletedLevel < (int)(GameLevel.FijiPlot02))
+            if (GameState.LastCompletedLevel < GameLevel.FijiPlot02)
             {
                 GameState.LastCompletedLevel = GameLevel.FijiPlot02;
             }

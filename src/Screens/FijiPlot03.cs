@@ -30,7 +30,7 @@ namespace Tellaro.Screens
         /// </summary>
         protected override void HandleSelection()
         {
-            if ((int)GameState.LastCompletedLevel < (int)GameLevel.FijiPlot03)
+            if (GameState.LastCompletedLevel < GameLevel.FijiPlot03)
             {
                 GameState.LastCompletedLevel = GameLevel.FijiPlot03;
             }

@@ -92,7 +92,7 @@ namespace Tellaro.Screens
         private void UpdateEssenceFill()
         {
             // An EssenceGoal of 0 gives Infinity or NaN here.
-            float percentFilled = (float)GameState.CollectedEssence / (float)GameState.EssenceGoal;
+            float percentFilled = (float)GameState.CollectedEssence / GameState.EssenceGoal;
             if (percentFilled <= 1.0f)
             {
                 // Shifts the bar left by its missing width, so it keeps a fixed edge; at 50%,

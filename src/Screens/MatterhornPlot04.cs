@@ -23,7 +23,7 @@ namespace Tellaro.Screens
 
         protected override void HandleSelection()
         {
-            if ((int)GameState.LastCompletedLevel < (int)(GameLevel.MatterhornPlot04))
+            if (GameState.LastCompletedLevel < GameLevel.MatterhornPlot04)
             {
                 GameState.LastCompletedLevel = GameLevel.MatterhornPlot04;
             }
