@@ -196,8 +196,7 @@ namespace Tellaro
 						return;
 					}
 
-					List<PositionedNode> pl;
-					pl = enemyPath.nodeNetwork.GetPath( ref Position, ref enemyPath.exitPos );
+					List<PositionedNode> pl = enemyPath.nodeNetwork.GetPath( ref Position, ref enemyPath.exitPos );
 
 					PositionedNode pn = pl[ 0 ];
 					// If the nearest path node is within 20 units it counts as reached and the

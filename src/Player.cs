@@ -269,9 +269,7 @@ namespace Tellaro
 
             if (invulnTime > 0)
             {
-                long delta = (long)gt.ElapsedGameTime.TotalMilliseconds;
-                
-                invulnTime -= delta;
+                invulnTime -= (long)gt.ElapsedGameTime.TotalMilliseconds;
 
                 // Blinks every 200 ms: for example, a total of 0-199 ms shows white, 200-399 ms
                 // shows the texture.

@@ -33,10 +33,7 @@ namespace Tellaro {
             if (!pools.ContainsKey(t)) {
                 pools.Add(t, new List<PoolItem>());
                 for (int i = 0; i < numToLoad; i++) {
-                    var defaultObject = this.GetDefaultObject(t);
-                    
-                    PoolItem newPoolItem = new PoolItem() { item = defaultObject, used = false };
-                    pools[t].Add(newPoolItem);
+                    pools[t].Add(new PoolItem() { item = this.GetDefaultObject(t), used = false });
                 }
             }
         }
@@ -44,8 +41,7 @@ namespace Tellaro {
             this.PreloadType<T>(1);
         }
         public void PreloadType<T>(int numToLoad) {
-            var genType = typeof(T);
-            PreloadType(genType, numToLoad);
+            PreloadType(typeof(T), numToLoad);
         }
         #endregion
 
@@ -55,15 +51,13 @@ namespace Tellaro {
             // GetConstructor returns null when there is no public parameterless constructor, so
             // Invoke then fails.
             var constructor = t.GetConstructor(constructorArguments);
-            var item = constructor.Invoke(null);
-            return item;
+            return constructor.Invoke(null);
         }
         #endregion
 
         #region Getting/Releasing Pool Objects
         public T GetItem<T>() {
-            var genType = typeof(T);
-            return (T)this.GetItem(genType);
+            return (T)this.GetItem(typeof(T));
         }
         /// <summary>
         /// Throws KeyNotFoundException for a type that was never preloaded. The pool grows by one
@@ -87,20 +81,18 @@ namespace Tellaro {
             return defaultObject;
         }
         public void ReleaseItem<T>(T releasedItem) {
-            var genType = typeof(T);
             // The pool is chosen by the static type T, so releasing through a base-type variable
             // searches a different pool. If no item matches, Find returns null and the next line
             // throws.
-            var poolItem = pools[genType].Find(x => x.item.Equals(releasedItem));
+            var poolItem = pools[typeof(T)].Find(x => x.item.Equals(releasedItem));
             poolItem.used = false;
         }
         #endregion
 
 
         public List<T> GetContents<T>() {
-            Type t = typeof(T);
             // Includes items that are in use as well as free ones.
-            return pools[t].Select(x => (T)x.item).ToList();
+            return pools[typeof(T)].Select(x => (T)x.item).ToList();
         }
         #endregion
     }

@@ -32,9 +32,7 @@ namespace Tellaro
             // Removals are collected first and applied after the loop, because removing from the
             // list inside its own foreach would throw.
             projectilesToRemove.Clear();
-            bool pierce;
-           
-            
+
             // One projectile can be added to the removal list more than once in a frame (enemy
             // hit, player hit, out of bounds); a repeated Remove on an item already removed just
             // returns false.
@@ -55,10 +53,9 @@ namespace Tellaro
 
                 if (p.CollideAgainst(TellaroServices.CurrentLevel.Player))
                 {
-                    pierce = p.HandleCollision(TellaroServices.CurrentLevel.Player);
                     // The projectile is destroyed only when HandleCollision reports true;
                     // otherwise it keeps flying past the player.
-                    if (pierce)
+                    if (p.HandleCollision(TellaroServices.CurrentLevel.Player))
                     {
                         p.Destroy();
                         projectilesToRemove.Add(p);

@@ -172,7 +172,6 @@ namespace Tellaro
                 }
             }
 
-            float rotation;
             if (m_targetSystemOnline)
             {
                 if (!hasTarget())
@@ -197,8 +196,7 @@ namespace Tellaro
                 {
                     // Angle in radians from the +X axis. For example, a target directly above
                     // gives π/2.
-                    rotation = (float)Math.Atan2(m_currentTarget.Position.Y - Position.Y, m_currentTarget.Position.X - Position.X);
-                    SetTurretRotation(rotation);
+                    SetTurretRotation((float)Math.Atan2(m_currentTarget.Position.Y - Position.Y, m_currentTarget.Position.X - Position.X));
                 }
             }
             m_turret.Update(gt);

@@ -112,14 +112,13 @@ namespace Tellaro
                             // on a path.
                             enemy.Position.X = 20000;
                             enemy.Position.Y = 20000;
-                            var enemyToEnqueue = new WaveEnemy()
+                            enemyQueue.Enqueue(new WaveEnemy()
                             {
                                 enemy = enemy,
                                 delay = delay / speedMod,
                                 entryPoint = entryPoint,
                                 nodeNetworkName = nodeNetworkName
-                            };
-                            enemyQueue.Enqueue(enemyToEnqueue);
+                            });
                             // Holds one name per queued enemy, so duplicates are kept.
                             nodeNetworkNames.Add(nodeNetworkName);
                         }

@@ -41,11 +41,9 @@ namespace Tellaro
 
         public override void Update(GameTime gt)
         {
-            TimeSpan current = gt.TotalGameTime;
-
             // Does not throw while the player is stunned or invulnerable, so a snowball cannot
             // stun the player again right away.
-            if (current.TotalMilliseconds > lastShot + shotDelay &&
+            if (gt.TotalGameTime.TotalMilliseconds > lastShot + shotDelay &&
                 !TellaroServices.CurrentLevel.Player.IsStunned() &&
                 !TellaroServices.CurrentLevel.Player.IsInvulnerable())
             {
