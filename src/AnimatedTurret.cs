@@ -72,21 +72,21 @@ namespace Tellaro
             // Snaps the angle to the nearest frame. For example, with 12 frames a step is 30
             // degrees: 100 degrees plus 15 gives 115, which rounds down to 90. 350 degrees gives
             // 360, which becomes 0.
-            int FramesPerCycle = 360 / m_numFrames;
+            int degreesPerFrame = 360 / m_numFrames;
             
             rotation = rads;
             float deg = (rads * 180 / (float)Math.PI);
             if (deg < 0) deg += 360;
-            deg += (FramesPerCycle / 2);
-            int newClostestDirection = FramesPerCycle * ((int)deg / FramesPerCycle);
-            if (newClostestDirection == 360) newClostestDirection = 0;
-            if (newClostestDirection != this.m_closestDirection)
+            deg += (degreesPerFrame / 2);
+            int newClosestDirection = degreesPerFrame * ((int)deg / degreesPerFrame);
+            if (newClosestDirection == 360) newClosestDirection = 0;
+            if (newClosestDirection != this.m_closestDirection)
             {
-                this.m_closestDirection = newClostestDirection;
+                this.m_closestDirection = newClosestDirection;
                 SetAnimationChain();
             }
             
-            else this.m_closestDirection = newClostestDirection;
+            else this.m_closestDirection = newClosestDirection;
         }
 
         public void BeginFire(Enemy e)

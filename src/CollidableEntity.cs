@@ -68,11 +68,11 @@ namespace Tellaro
 
         public void CollidateAgainstWorld(PositionedObjectList<Polygon> worldPolys)
         {
-            foreach(Polygon obj in worldPolys)
+            foreach(Polygon polygon in worldPolys)
             {
                 // The world polygons never move; only this entity is pushed out of each one in
                 // turn.
-                m_shape.CollideAgainstMove(obj, 0.0f, 1.0f);
+                m_shape.CollideAgainstMove(polygon, 0.0f, 1.0f);
             }
         }
 

@@ -270,18 +270,18 @@ namespace Tellaro
             // Four rectangles the size of the background are placed just outside its edges, each
             // overlapping by the inset, so entities are walled in. backgroundSprite must have been
             // set by the scene loop above (a sprite with Z < 0), or this throws.
-            Polygon poly = Polygon.CreateRectangle(backgroundSprite);
-            poly.Position = backgroundSprite.Position + new Vector3(0.0f, (backgroundSprite.ScaleY * 2.0f) - constantOffsetY, 0.0f);
-            collisionPolys.Add(poly);
-            Polygon poly2 = Polygon.CreateRectangle(backgroundSprite);
-            poly2.Position = backgroundSprite.Position + new Vector3(0.0f, -(backgroundSprite.ScaleY * 2.0f) + constantOffsetY, 0.0f);
-            collisionPolys.Add(poly2);
-            Polygon poly3 = Polygon.CreateRectangle(backgroundSprite);
-            poly3.Position = backgroundSprite.Position + new Vector3(-(backgroundSprite.ScaleX * 2.0f) + constantOffsetX, 0.0f, 0.0f);
-            collisionPolys.Add(poly3);
-            Polygon poly4 = Polygon.CreateRectangle(backgroundSprite);
-            poly4.Position = backgroundSprite.Position + new Vector3((backgroundSprite.ScaleX * 2.0f) - constantOffsetX, 0.0f, 0.0f);
-            collisionPolys.Add(poly4);
+            Polygon topWall = Polygon.CreateRectangle(backgroundSprite);
+            topWall.Position = backgroundSprite.Position + new Vector3(0.0f, (backgroundSprite.ScaleY * 2.0f) - constantOffsetY, 0.0f);
+            collisionPolys.Add(topWall);
+            Polygon bottomWall = Polygon.CreateRectangle(backgroundSprite);
+            bottomWall.Position = backgroundSprite.Position + new Vector3(0.0f, -(backgroundSprite.ScaleY * 2.0f) + constantOffsetY, 0.0f);
+            collisionPolys.Add(bottomWall);
+            Polygon leftWall = Polygon.CreateRectangle(backgroundSprite);
+            leftWall.Position = backgroundSprite.Position + new Vector3(-(backgroundSprite.ScaleX * 2.0f) + constantOffsetX, 0.0f, 0.0f);
+            collisionPolys.Add(leftWall);
+            Polygon rightWall = Polygon.CreateRectangle(backgroundSprite);
+            rightWall.Position = backgroundSprite.Position + new Vector3((backgroundSprite.ScaleX * 2.0f) - constantOffsetX, 0.0f, 0.0f);
+            collisionPolys.Add(rightWall);
 
             XmlTextReader reader = new XmlTextReader(TitleContainer.OpenStream(contentPath + "\\level.xml"));
             // Setting XmlResolver to null stops the reader from resolving external entities or
@@ -515,13 +515,12 @@ namespace Tellaro
                                 closestNode = node;
                             }
                         }
-                        Vector3 exitPosition = closestNode.Position;
 
                         // Store the path for later use
                         nodeNetworks.Add(nodeNetworkName, new EnemyPath()
                                                           {
                                                               nodeNetwork = nodeNetwork,
-                                                              exitPos = exitPosition,
+                                                              exitPos = closestNode.Position,
                                                           });
                     }
                 }

@@ -76,22 +76,22 @@ namespace Tellaro
         /// </summary>
         public static DeodorantStick GetThemedDeodorant(Vector2 pos, Vector2 v, Layer layer, float rotationMod)
         {
-            DeodorantStick temp;
+            DeodorantStick stick;
             if (TellaroServices.CurrentLevel.levelName.Contains("Fiji"))
             {
-                temp = TellaroServices.CurrentLevel.poolManager.GetItem<FijiStick>();
+                stick = TellaroServices.CurrentLevel.poolManager.GetItem<FijiStick>();
             }
             else
             {
-                temp = TellaroServices.CurrentLevel.poolManager.GetItem<MatterhornStick>();
+                stick = TellaroServices.CurrentLevel.poolManager.GetItem<MatterhornStick>();
             }
-            temp.X = pos.X; temp.Y = pos.Y;
-            temp.XVelocity = v.X; temp.YVelocity = v.Y;
-            temp.RotationZVelocity = 10 * rotationMod;
+            stick.X = pos.X; stick.Y = pos.Y;
+            stick.XVelocity = v.X; stick.YVelocity = v.Y;
+            stick.RotationZVelocity = 10 * rotationMod;
             // Pooled items are hidden when first built, so the sprite has to be shown again on
             // reuse.
-            temp.m_sprite.Visible = true;
-            return temp;
+            stick.m_sprite.Visible = true;
+            return stick;
         }
         /// <summary>
         /// Does not free the entity; it parks the stick off-screen and stops it so the pool can
