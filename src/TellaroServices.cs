@@ -21,7 +21,7 @@ namespace Tellaro
         public static ProjectileManager projectileManger = new ProjectileManager();
 
         /// <summary>
-        /// Current waiting time for projectiles in frames
+        /// Frames a story screen waits before it takes input
         /// </summary>
         public static int waitFrames = 180;
 

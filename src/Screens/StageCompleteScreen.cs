@@ -67,7 +67,7 @@ namespace Tellaro.Screens
 					break;
 				case MenuPosition.Retry:
 					mScene.RemoveFromManagers();
-					// Retry reloads the current level by passing its number as a string.
+					// Retry reloads the current level by passing its name.
 					ScreenManager.CurrentScreen.MoveToScreen( typeof( LoadLevel ).FullName, (GameState.CurrentLevel).ToString() );
 					break;
 				case MenuPosition.Quit:
