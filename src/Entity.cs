@@ -13,8 +13,7 @@ namespace Tellaro
         {
             if (isAnimated)
             {
-                AnimationChainList mc = FlatRedBallServices.Load<AnimationChainList>(texture);
-                m_sprite = SpriteManager.AddSprite(mc);
+                m_sprite = SpriteManager.AddSprite(FlatRedBallServices.Load<AnimationChainList>(texture));
             }
             else
             {
