@@ -41,10 +41,14 @@ namespace Tellaro
             {
                 Vector3 distance = p.Position - c.Position;
                 float magnitude = distance.Length();
-                // Under 2 units counts as picked up; under 80 the item is pulled toward the player
-                // at 300 units per second.
+                // Under 2 units counts as picked up: only then does the item play the pickup sound
+                // and add its value to the money. Under 80 it is pulled toward the player at 300
+                // units per second.
                 if (magnitude < 2)
                 {
+                    if(FlatRedBall.Audio.AudioManager.IsInitialized)
+                        FlatRedBall.Audio.AudioManager.PlaySound("coin_pickup");
+                    GameState.AddToMoney(c.value);
                     collectiblesToRemove.Add(c);
                 }
                 else if (magnitude < 80)
@@ -59,16 +63,9 @@ namespace Tellaro
                     collectiblesToRemove.Add(c);
                 }
             }
-            // Only the items picked up play the pickup sound and add their value to the money;
-            // expired ones just go.
+            // Picked-up and expired items go alike; expired ones have paid nothing.
             foreach(Collectible c in collectiblesToRemove)
             {
-                if ((p.Position - c.Position).Length() < 2)
-                {
-                    if(FlatRedBall.Audio.AudioManager.IsInitialized)
-                        FlatRedBall.Audio.AudioManager.PlaySound("coin_pickup");
-                    GameState.AddToMoney(c.value);
-                }
                 collectibles.Remove(c);
                 c.Destroy();
             }
